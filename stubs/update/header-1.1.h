@@ -1,0 +1,1 @@
+#define BRIVINOR_VERSION "1.1"
