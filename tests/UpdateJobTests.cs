@@ -70,12 +70,13 @@ namespace DorriRel.Tests
             string arguments = string.Join(" ", new[] { report, address, cache }.Concat(steps).Select(a => "\"" + a + "\""));
             using (Process process = Process.Start(new ProcessStartInfo(Path.Combine(ProgramFolder, "DorriRel.Tests.exe"), arguments) { UseShellExecute = false }))
             {
-                if (!process.WaitForExit(60000))
+                bool ended = process.WaitForExit(60000);
+                if (!ended)
                 {
                     process.Kill();
                 }
                 string output = File.ReadAllText(report);
-                Assert.True(process.HasExited, output);
+                Assert.True(ended, output);
                 return output;
             }
         }
