@@ -26,6 +26,7 @@ namespace DorriRel
             base.OnClosed(e);
             if (_client != null)
             {
+                _client.CancelAsync();
                 _client.Dispose();
             }
         }
@@ -37,6 +38,11 @@ namespace DorriRel
 
         private void _client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Cancelled)
+            {
+                return;
+            }
+
             if (e.Error == null)
             {
                 try
