@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Serialization;
 using Xunit;
 
@@ -30,6 +31,8 @@ namespace DorriRel.Tests
                 process.Kill();
                 process.WaitForExit();
             }
+            // A killed stand-in that the updater restarted is an orphan: it is listed until init reaps it.
+            SpinWait.SpinUntil(() => Process.GetProcessesByName("brivinor").Length == 0, 10000);
             foreach (string name in new[] { "core.txt", "a.json", "b.h" })
             {
                 File.Delete(Path.Combine(ProgramFolder, name));
