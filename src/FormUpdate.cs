@@ -140,15 +140,15 @@ namespace DorriRel
 
         public void MoveFile()
         {
-            DialogResult dir=MessageBox.Show(UpdateCaptions.m_The_download_is_complete_it_update, UpdateCaptions.m_Prompted_to_update, MessageBoxButtons.YesNo,
+            DialogResult dialogResult=MessageBox.Show(UpdateCaptions.m_The_download_is_complete_it_update, UpdateCaptions.m_Prompted_to_update, MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
-            if (dir == DialogResult.Yes)
+            if (dialogResult == DialogResult.Yes)
             {
                 while (!KillBriviNorProcess())
                 {
-                    dir=MessageBox.Show(UpdateCaptions.m_Please_exit_the_main_program_try_again, UpdateCaptions.m_error, MessageBoxButtons.RetryCancel,
+                    dialogResult=MessageBox.Show(UpdateCaptions.m_Please_exit_the_main_program_try_again, UpdateCaptions.m_error, MessageBoxButtons.RetryCancel,
                                     MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                    if(dir == DialogResult.Cancel)
+                    if(dialogResult == DialogResult.Cancel)
                     {
                         return;
                     }
@@ -200,9 +200,9 @@ namespace DorriRel
         {
             try
             {
-                foreach (var ft in _downloadList)
+                foreach (var item in _downloadList)
                 {
-                    if (!MoveFile(ft.TempPath,ft.FinalPath))
+                    if (!MoveFile(item.TempPath,item.FinalPath))
                     {
                         return false;
                     }
@@ -247,8 +247,8 @@ namespace DorriRel
         {
             try
             {
-                var process = Process.GetProcessesByName("BriviNor");
-                while (process.Length>1)
+                var processes = Process.GetProcessesByName("BriviNor");
+                while (processes.Length>1)
                 {
                     var dr=
                     MessageBox.Show(UpdateCaptions.m_System_i_currently_running_more_than_one_brivinor_exe_turn_off_the_other_try_keep_one,
@@ -258,12 +258,12 @@ namespace DorriRel
                     {
                         return false;
                     }
-                    process = Process.GetProcessesByName("brivinor");
+                    processes = Process.GetProcessesByName("brivinor");
                 }
 
-                if (process.Length == 1)
+                if (processes.Length == 1)
                 {
-                    process[0].Kill();
+                    processes[0].Kill();
                 }
                 return true;
             }
