@@ -51,7 +51,7 @@ namespace DorriRel
                     {
                         if (item.GetHashCode() == (int) e.UserState)
                         {
-                            item.TempPath = Path.Combine(_saveFolder, (Path.GetFileName(item.DownloadLink) + ".tmp"));
+                            item.TempPath = Path.Combine(_saveFolder, Path.GetFileName(item.DownloadLink) + ".tmp");
                             if (string.IsNullOrEmpty(item.Rename))
                             {
                                 item.FinalPath = Path.Combine(Application.StartupPath,Path.GetFileName(item.DownloadLink));
@@ -212,7 +212,7 @@ namespace DorriRel
             }
             catch (Exception ex)
             {
-                WriteLog(string.Format("Move file error targetfolder"), ex);
+                WriteLog("Move file error targetfolder", ex);
                 return false;
             }
         }
